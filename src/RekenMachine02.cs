@@ -98,11 +98,11 @@ public class RekenMachine02
     }
     public void VerwerkenPlusMin()
     {
-        // Roep CE aan alvorens VerwerkenPlusMin bij nieuw getal
         if (_getalLabel != "0")
         {
-            // _isNegatief mirrors the leading minus; CE and C reset it, otherwise the toggle can
-            // get out of step with the label.
+            // _isNegatief is read from the label, so after a negative result or number the toggle
+            // stays in step.
+            _isNegatief = _getalLabel.StartsWith('-');
             if (_isNegatief)
                 _getalLabel = _getalLabel.TrimStart('-');
             else

@@ -63,6 +63,17 @@ public class RekenMachine02Tests
     }
 
     [Fact]
+    public void PlusMinVolgtHetTeken()
+    {
+        var rekenMachine = new RekenMachine02();
+
+        Toetsen(rekenMachine, "3-5=±");
+        Assert.Equal("2", rekenMachine.GetalLabel);
+        Toetsen(rekenMachine, "5±+3±");
+        Assert.Equal("-3", rekenMachine.GetalLabel);
+    }
+
+    [Fact]
     public void Berekenen()
     {
         var rekenMachine = new RekenMachine02();
