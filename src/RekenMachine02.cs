@@ -188,9 +188,16 @@ public class RekenMachine02
 
         if (!_getalTeGroot)
         {
+            // An operator right after an operator only replaces it; _berekeningGemaakt stays true
+            // until a digit or comma starts the second number.
+            if (_getal_1_Ingevoerd && _berekeningGemaakt)
+            {
+                _operator = teken;
+                _berekeningLabel = _berekeningLabel[..(_berekeningLabel.Length - 1)] + teken;
+            }
             // Second operand present: compute the pending operation first, then continue with its
             // result as the first number, as in 2 + 3 * giving 5 *.
-            if (_getal_1_Ingevoerd)                                                  // reeds een getal ingevoerd?
+            else if (_getal_1_Ingevoerd)                                             // reeds een getal ingevoerd?
             {
                 if ((_getalLabel == "0") && (_operator == '/'))  // Anders geen CLEAR nadat divisionByZero is opgetreden
                     _delenDoorNul = true;
@@ -203,6 +210,7 @@ public class RekenMachine02
                     PlaatsGeschiedenis();
                     _getal_1 = _resultaat;      // nieuwe huidige resultaat in getal 1
                     _operator = teken;
+                    _berekeningGemaakt = true;
                     // The result is written with invariant-like ToString, not nl-NL grouping; it
                     // is overwritten with "0" just below.
                     _getalLabel = _resultaat.ToString();
@@ -215,6 +223,7 @@ public class RekenMachine02
                 _operator = teken;
                 _berekeningLabel = FormateerDuizendTallen(_getalLabel) + " " + _operator;
                 _getal_1_Ingevoerd = true;
+                _berekeningGemaakt = true;
             }
             // Reset so typing for the next operand starts over.
             _getalLabel = "0";  // zo start typen weer van voren af aan

@@ -90,6 +90,7 @@ public class RekenMachine02Tests
     [Theory]
     [InlineData("2+3*4=", "20")]    // de + staat nog open en wordt bij de * berekend
     [InlineData("10-4==", "2")]     // een herhaalde = gebruikt het laatste getal opnieuw
+    [InlineData("2*+3=", "5")]      // een operator direct na een operator vervangt die
     public void BerekenenDoorgaan(string toetsen, string verwacht)
     {
         var rekenMachine = new RekenMachine02();
