@@ -155,7 +155,7 @@ public class RekenMachine02
             {
                 // Division by a displayed zero only raises the flag; the calculation is skipped
                 // and state is kept until a clear.
-                if ((_getalLabel == "0") && (_operator == '/'))  // Anders geen CLEAR nadat divisionByZero is opgetreden
+                if ((decimal.Parse(_getalLabel, new System.Globalization.CultureInfo("nl-NL")) == 0) && (_operator == '/'))  // Anders geen CLEAR nadat divisionByZero is opgetreden
                     _delenDoorNul = true;
                 else
                 {
@@ -199,7 +199,7 @@ public class RekenMachine02
             // result as the first number, as in 2 + 3 * giving 5 *.
             else if (_getal_1_Ingevoerd)                                             // reeds een getal ingevoerd?
             {
-                if ((_getalLabel == "0") && (_operator == '/'))  // Anders geen CLEAR nadat divisionByZero is opgetreden
+                if ((decimal.Parse(_getalLabel, new System.Globalization.CultureInfo("nl-NL")) == 0) && (_operator == '/'))  // Anders geen CLEAR nadat divisionByZero is opgetreden
                     _delenDoorNul = true;
                 else
                 {
