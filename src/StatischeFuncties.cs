@@ -24,8 +24,8 @@ namespace EigenFuncties001
             else
                 uitkomst = Math.Round(zijde * WortelTwee, decimalen, MidpointRounding.AwayFromZero);
 
-            // Rounded to decimalen places, yet always printed with one decimal by "N1".
-            return uitkomst.ToString("N1", new System.Globalization.CultureInfo("nl-NL"));
+            // Rounded to and printed with decimalen places.
+            return uitkomst.ToString("N" + decimalen, new System.Globalization.CultureInfo("nl-NL"));
         }
         // --------------------------------------------------------------------
         public static string AfrondenOP1(string invoer)
