@@ -99,9 +99,9 @@ namespace EigenFuncties001
         {
             string veld = prefix + waarde + suffix;
 
-            // Fields with a comma, semicolon, quote or space are quoted and inner quotes doubled:
-            // a"b becomes "a""b".
-            if (veld.Contains(",") || veld.Contains(";") || veld.Contains("\"") || veld.Contains(" "))
+            // Fields with a comma, semicolon, quote, space or line break are quoted and inner quotes
+            // doubled: a"b becomes "a""b".
+            if (veld.Contains(",") || veld.Contains(";") || veld.Contains("\"") || veld.Contains(" ") || veld.Contains("\n") || veld.Contains("\r"))
             {
                 veld = veld.Replace("\"", "\"\"");
                 return "\"" + veld + "\"";
