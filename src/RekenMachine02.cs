@@ -334,7 +334,7 @@ public class RekenMachine02
           if (splitsing[0] == "-0")
               result = "-0," + splitsing[1];
           else
-              result = decimal.Parse(splitsing[0], cultuurInfo).ToString("#,##0", cultuurInfo) + (char)'\u002C' + splitsing[1];
+              result = decimal.Parse(splitsing[0], cultuurInfo).ToString("#,##0", cultuurInfo) + ',' + splitsing[1];
       }
       else
          result = decimal.Parse(invoer, cultuurInfo).ToString("#,##0", cultuurInfo);
