@@ -362,8 +362,8 @@ public class RekenMachine02
 
         // Tel hoeveel cijfers (0-9) er in zitten
         int aantalCijfersInGetal = 0;
-        foreach (char tekst in tekstWaarde)
-            if (char.IsDigit(tekst))
+        foreach (char teken in tekstWaarde)
+            if (char.IsDigit(teken))
                 aantalCijfersInGetal++;
 
         _OnjuistGetal = false;
@@ -406,14 +406,14 @@ public class RekenMachine02
                     _OnjuistGetal = true;
 
                 // Het afgeronde getal kan nog steeds te veel cijfers hebben, dus tel het nog een keer.
-                int aantalCijfersInGetal2 = 0;
-                foreach (char tekst in uitvoerGetal)
-                    if (char.IsDigit(tekst))
-                        aantalCijfersInGetal2++;
+                int aantalCijfersInUitvoer = 0;
+                foreach (char teken in uitvoerGetal)
+                    if (char.IsDigit(teken))
+                        aantalCijfersInUitvoer++;
 
                 // Rounding can carry into an extra digit, so the count is repeated on the
                 // formatted text.
-                if (aantalCijfersInGetal2 > _aantKarrakters)  // nog onnodig langer dan 28 karakters?
+                if (aantalCijfersInUitvoer > _aantKarrakters)  // nog onnodig langer dan 28 karakters?
                     _OnjuistGetal = true;
             }
             else
