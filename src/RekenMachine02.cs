@@ -211,9 +211,8 @@ public class RekenMachine02
                     _getal_1 = _resultaat;      // nieuwe huidige resultaat in getal 1
                     _operator = teken;
                     _berekeningGemaakt = true;
-                    // The result is written in nl-NL like the history; the label is overwritten
-                    // with "0" just below.
-                    _getalLabel = ZetGetal(_resultaat);
+                    // BerekenResultaat left the result in _getalLabel in nl-NL, like the history;
+                    // the label is overwritten with "0" just below.
                     _berekeningLabel = _getalLabel + _operator;
                 }
             }
